@@ -73,10 +73,12 @@ public static class Player
         foreach (GameObject g in Object.FindObjectsOfType<GameObject>())
         {
             Image image = g.GetComponent<Image>();
-            if (g.GetComponent<Text>() != null)
-            { screen.AppendLine(g.name + ": " + g.GetComponent<Text>().text); }
-            else if (g.GetComponent<InputField>() != null)
-            { screen.AppendLine(g.name + " [" + g.GetComponent<InputField>().text + "]"); }
+            Text text = g.GetComponent<Text>();
+            InputField field = g.GetComponent<InputField>();
+            if (text != null)
+            { screen.AppendLine(g.name + ": " + text.text); }
+            else if (field != null)
+            { screen.AppendLine(g.name + " [" + field.text + "]"); }
             else if (clicks.ContainsKey(g))
             { screen.AppendLine("(" + g.name + (image != null ? ": " + image.sprite.name : "") + ")"); }
             else if (g.name == "canvas")
