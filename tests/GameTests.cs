@@ -77,10 +77,11 @@ public class GameTests
         }
     }
 
-    static void TypeRightAnswers()
+    static string[] TypeRightAnswers()
     {
         string[] answers = Rows().Select(Answer).ToArray();
         for (int i = 0; i < 6; i++) { Do("type answer" + (i + 1) + " " + answers[i]); }
+        return answers;
     }
 
     /// <summary>
@@ -211,8 +212,7 @@ public class GameTests
     public void CheckMarksAndScoresThenGivesANewPageOrRaisesTheLevel(string mode, string raised)
     {
         Open(mode);
-        string[] answers = Rows().Select(Answer).ToArray();
-        TypeRightAnswers();
+        string[] answers = TypeRightAnswers();
         // A space or a leading zero is not the answer's text.
         Do("type answer5  " + answers[4], "type answer6 0" + answers[5], "click check");
         for (int i = 0; i < 4; i++) { Assert.Contains("answer" + (i + 1) + " [V" + answers[i] + "]\n", Screen); }
