@@ -43,8 +43,9 @@ public class ActivLvl : MonoBehaviour
         Debug.Log(string.Format("{0}   {1}   {2}   {3}   {4}   {5}  {6}", PlayerPrefs.GetInt("LVL+"), PlayerPrefs.GetInt("LVL-"),
             PlayerPrefs.GetInt("LVL*"), PlayerPrefs.GetInt("LVL/"), PlayerPrefs.GetInt("LVL^"), PlayerPrefs.GetInt("LVLsqrt"), PlayerPrefs.GetInt("LVL#")));
 
-        // Clears the score carried between reloads of a practice scene, so a new round starts at
-        // zero.
+        // Clears the scores carried between reloads of a practice or magic square scene, so a new
+        // round starts at zero.
         GeneratingNumbers.balls = 0;
+        MagicQuadrant.ballsQuadrant = 0;
     }
 }

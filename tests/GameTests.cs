@@ -19,7 +19,6 @@ public class GameTests
     public GameTests()
     {
         PlayerPrefs.DeleteAll();
-        MagicQuadrant.ballsQuadrant = 0;
         Player.Start();
     }
 
@@ -258,6 +257,10 @@ public class GameTests
         Do("click check", "click check");
         Assert.Contains("score: Очки: 8 / 6\nok\n", Screen);
         Assert.Equal(1, PlayerPrefs.GetInt("LVL#"));
+
+        // A new round from the menu starts at zero again.
+        Do("click menu", "click magic");
+        Assert.Contains("score: Очки: 0 / 6", Screen);
     }
 
     [Fact]
