@@ -64,11 +64,11 @@ public class GeneratingNumbers : MonoBehaviour
                 // operand, so that operand always uses the full range.
                 if (SceneManager.GetActiveScene().buildIndex == 5)
                 {
-                    int RandSatn = UnityEngine.Random.Range(0, 100);
-                    if (RandSatn % 4 == 0) { scene = "plus"; }
-                    if (RandSatn % 4 == 1) { scene = "minus"; }
-                    if (RandSatn % 4 == 2) { scene = "time"; }
-                    if (RandSatn % 4 == 3) { scene = "division"; }
+                    int RandSign = UnityEngine.Random.Range(0, 100);
+                    if (RandSign % 4 == 0) { scene = "plus"; }
+                    if (RandSign % 4 == 1) { scene = "minus"; }
+                    if (RandSign % 4 == 2) { scene = "time"; }
+                    if (RandSign % 4 == 3) { scene = "division"; }
                 }
                 if(scene == "division") { DivMas = mas; }
             }
