@@ -184,14 +184,14 @@ public class MagicQuadrant : MonoBehaviour
             }
         }
     }
-    void GenerNumber(int i, int j, int number, string scene, float scale, int dX)
+    void GenerNumber(int i, int j, int number, string difficulty, float scale, int dX)
     {
         GameObject Number = new GameObject();
         Number.AddComponent<Image>();
         // The sprite name pairs the digit with the difficulty, so each difficulty has its own
         // digit set.
-        Number.GetComponent<Image>().sprite = Resources.Load<Sprite>(Convert.ToString(number) + '_' +scene);
-        Debug.Log(Convert.ToString(number) + '_' + scene + "   !!!");
+        Number.GetComponent<Image>().sprite = Resources.Load<Sprite>(Convert.ToString(number) + '_' +difficulty);
+        Debug.Log(Convert.ToString(number) + '_' + difficulty + "   !!!");
         Number.transform.localScale = new Vector3(scale, 0.5f, scale);
         Number.transform.position += new Vector3(150 * j - 150 + dX, -150 * i + 150);
         Number.transform.SetParent(canvas.transform, false);
